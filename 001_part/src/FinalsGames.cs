@@ -105,9 +105,8 @@ public class FinalsGames : DefaultGUI {
 	public override void showPartido(Partido p, Rect r, float extra)
 	{
 
-		// A 0 in either slot means the pairing is not decided yet, so the box stays empty. Team
-		// index 0 is therefore never drawn.
-		if (p.equipo1 == 0 || p.equipo2 == 0) return;	//not completed
+		// A -1 in either slot means the pairing is not decided yet, so the box stays empty.
+		if (p.equipo1 < 0 || p.equipo2 < 0) return;	//not completed
 
 		// Any unplayed match involving the player's team becomes the match the Next button starts;
 		// the last such match drawn this frame wins.
@@ -127,10 +126,9 @@ public class FinalsGames : DefaultGUI {
 		
 		r2.xMin = r.xMin + 60*xp;
 		r2.xMax = r.xMax;
-		// The second team's row sits 40 units lower; this step uses xp where the other vertical
-		// offsets use yp.
-		r2.yMin = r2.yMin + 40*xp;
-		r2.yMax = r2.yMax + 40*xp;
+		// The second team's row sits 40 units lower.
+		r2.yMin = r2.yMin + 40*yp;
+		r2.yMax = r2.yMax + 40*yp;
 
 		guiteamsgames[p.equipo2].moveToTop (r.xMin - ( shrink - 10) * xp, r2.yMin - shrink * yp );
 		guiteamsgames[p.equipo2].drawShrink (shrink);

@@ -36,9 +36,9 @@ public class MatchOptions : DefaultGUI
         tipo = new GUISelect(new Rect(220 * xp, bar.rect.yMin + tipodefy * yp, 500 * xp, 220 * yp), new string[] { "Official", "Random" }, 0, "Competition type");
         iTween.ValueTo(gameObject, new Hash { { "from", 0f }, { "to", 1f }, { "onupdate", "startAnimUpdate" }, { "time", 1 }, { "easetype", "easeOutCubic" } });
         back_button = "main_menu";
-        // Only the next/prev arrows of difficulty and duration are registered, so tipo's arrows
-        // are not in buttons even when it is drawn.
+        // tipo's arrows are registered only when it is drawn, for a new league.
         buttons.Add(botNext); buttons.Add(dificultat.bnext); buttons.Add(dificultat.bprev); buttons.Add(duracion.bnext); buttons.Add(duracion.bprev); buttons.Add(botPrev);
+        if (GlobalData.state == GameState.CREATENEWLEAGUE) { buttons.Add(tipo.bnext); buttons.Add(tipo.bprev); }
     }
     public override void startAnimUpdate(float size)
     {

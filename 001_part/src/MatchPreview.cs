@@ -184,16 +184,6 @@ public class MatchPreview : DefaultGUI
 		// behind it.
 		if (botNext.button() && !popup_purchase_enabled && !popup_enabled) {
             fireButtonAnim("next", botNext.rect);
-            // The state changes before the games-left check, so it is already PLAYMATCH or EUROCUP
-            // even when the player is then stopped by the popup or a purchase.
-            if (GlobalData.state == GameState.MATCHPREVIEW)
-            {
-				GlobalData.state = GameState.PLAYMATCH;
-            }
-            else if(GlobalData.state == GameState.REMATCH)
-			{
-				GlobalData.state = GameState.EUROCUP;
-			}
 			
 			// If gameisLite
             int games_left_val = GlobalData.getCurrentGamesLeft();
@@ -213,7 +203,18 @@ public class MatchPreview : DefaultGUI
                 }
             }
             else
+            {
+                // The state moves on only when the match starts, so Prev still works behind the popup.
+                if (GlobalData.state == GameState.MATCHPREVIEW)
+                {
+                    GlobalData.state = GameState.PLAYMATCH;
+                }
+                else if(GlobalData.state == GameState.REMATCH)
+                {
+                    GlobalData.state = GameState.EUROCUP;
+                }
                 GlobalData.goToInterstital("tutorial", string.Empty);
+            }
         }
 		
 		GUI.enabled = true;
