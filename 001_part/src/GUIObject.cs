@@ -45,8 +45,8 @@ public class GUIObject
 		setPlace(anchor, x, y, t.width, t.height);
 	}
 
-	// An area where the 3D player shows through.
-	public GUIObject(TextAnchor anchor, float x, float y, float w, float h, bool rotates)
+	// An area where the 3D player shows through; it draws nothing, and the flag has no use in these screens.
+	public GUIObject(TextAnchor anchor, float x, float y, float w, float h, bool flag)
 	{
 		setPlace(anchor, x, y, w, h);
 	}

@@ -18,7 +18,7 @@ public class Program
 			HttpListenerContext c = listener.GetContext();
 			var form = HttpUtility.ParseQueryString(new StreamReader(c.Request.InputStream).ReadToEnd());
 			File.WriteAllText(Path.Combine(args[1], form["name"] + ".xml"), form["data"]);
-			Console.WriteLine("team set " + form["name"] + " by " + form["nickname"] + ": " + form["data"].Length + " bytes");
+			Console.WriteLine("team set " + form["name"] + " by " + form["nickname"] + ": " + System.Text.Encoding.UTF8.GetByteCount(form["data"]) + " bytes");
 			c.Response.Close();
 		}
 	}
