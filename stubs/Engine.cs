@@ -56,7 +56,7 @@ namespace UnityEngine
 		// A routine waiting for a WWW stays until the request ends; this frame waits for it at most its own length.
 		public static bool Step(MonoBehaviour b, IEnumerator routine)
 		{
-			if (routine.Current is WWW www && !www.isDone && !www.request.Wait(TimeSpan.FromSeconds(Time.deltaTime))) return true;
+			if (routine.Current is WWW www && !www.isDone && !((IAsyncResult)www.request).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(Time.deltaTime))) return true;
 			try { return routine.MoveNext(); }
 			catch (Exception e) { Debug.Log(e); return false; }
 		}
