@@ -22,7 +22,7 @@ namespace UnityEngine
 				if (!IsLive(b)) continue;
 				Call(b, "Update");
 				foreach (IEnumerator routine in b.coroutines.ToArray())
-					if (!Step(b, routine)) b.coroutines.Remove(routine);
+					if (!Step(routine)) b.coroutines.Remove(routine);
 			}
 			foreach (MonoBehaviour b in Live())
 			{
@@ -54,7 +54,7 @@ namespace UnityEngine
 		}
 
 		// A routine waiting for a WWW stays until the request ends; this frame waits for it at most its own length.
-		public static bool Step(MonoBehaviour b, IEnumerator routine)
+		public static bool Step(IEnumerator routine)
 		{
 			if (routine.Current is WWW www && !www.isDone && !((IAsyncResult)www.request).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(Time.deltaTime))) return true;
 			try { return routine.MoveNext(); }

@@ -5,7 +5,7 @@ namespace UnityEngine
 {
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { StretchToFill }
 
 	public class Screen
 	{
@@ -24,7 +24,6 @@ namespace UnityEngine
 
 	public class GUIStyle
 	{
-		public string name = string.Empty;
 		public Font font;
 		public bool wordWrap;
 		public int fontSize;
@@ -45,7 +44,7 @@ namespace UnityEngine
 
 		public GUIStyle GetStyle(string name)
 		{
-			if (!styles.ContainsKey(name)) styles[name] = new GUIStyle { name = name, font = font };
+			if (!styles.ContainsKey(name)) styles[name] = new GUIStyle { font = font };
 			return styles[name];
 		}
 	}

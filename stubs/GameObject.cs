@@ -148,7 +148,7 @@ namespace UnityEngine
 		// Runs the routine to its first yield at once, then a step a frame.
 		public void StartCoroutine(IEnumerator routine)
 		{
-			if (Engine.Step(this, routine)) coroutines.Add(routine);
+			if (Engine.Step(routine)) coroutines.Add(routine);
 		}
 	}
 }

@@ -51,9 +51,9 @@ namespace UnityEngine
 			width = image.Width;
 			height = image.Height;
 			pixels = new Color[width * height];
+			byte[] d = image.Data;
 			for (int i = 0; i < pixels.Length; i++)
 			{
-				byte[] d = image.Data;
 				pixels[(height - 1 - i / width) * width + i % width] = new Color(d[i * 4] / 255f, d[i * 4 + 1] / 255f, d[i * 4 + 2] / 255f, d[i * 4 + 3] / 255f);
 			}
 			return true;
