@@ -192,7 +192,7 @@ public class CustomizeTeams : DefaultGUI
 	}
 
 	//NO ANDROID - MARKETAPPS
-	public override IEnumerator uploadTeams()
+	public virtual IEnumerator uploadTeams()
 	{
 		// Turned off so the POST body goes out in one request, without first waiting for a
 		// 100-Continue reply.
@@ -228,7 +228,7 @@ public class CustomizeTeams : DefaultGUI
 	}
 	// FIN NO ANDROID-MARKETAPPS
 
-	public override string cleanText(string str, int max)
+	public virtual string cleanText(string str, int max)
 	{
 		// Keeps only ASCII letters, digits, space and hyphen, then cuts to max; for example
 		// "Ana_Pérez!" with max 10 becomes "AnaPrez".

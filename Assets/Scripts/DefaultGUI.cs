@@ -76,19 +76,7 @@ public class DefaultGUI : MonoBehaviour
 
 	public virtual void startAnimUpdate(float size) { }
 
-	public virtual void startSkipUpdate(float size) { }
-
 	public virtual void goBack() { }
-
-	public virtual IEnumerator uploadTeams() { yield break; }
-
-	public virtual string cleanText(string str, int max) { return str; }
-
-	public virtual void showPartido(Partido p, Rect r, float extra) { }
-
-	public virtual void drawText(float x, float y, float w, float h, string t, Color c, TextAnchor a) { }
-
-	public virtual void saveState() { }
 
 	// The pressed button grows and settles back on its place.
 	public virtual void fireButtonAnim(string name, Rect r)

@@ -102,7 +102,7 @@ public class FinalsGames : DefaultGUI {
 	
 	private Partido currentPartido;
 
-	public override void showPartido(Partido p, Rect r, float extra)
+	public virtual void showPartido(Partido p, Rect r, float extra)
 	{
 
 		// A -1 in either slot means the pairing is not decided yet, so the box stays empty.

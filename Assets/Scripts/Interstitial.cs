@@ -67,7 +67,7 @@ public class Interstitial : DefaultGUI
 		bar.animAppearLeft(size);
 	}
 	
-	public override void startSkipUpdate(float size)
+	public virtual void startSkipUpdate(float size)
 	{
 		bot_skip.animAlpha(size);
 	}
@@ -119,7 +119,7 @@ public class Interstitial : DefaultGUI
 	/// Reuses the single rect and style fields, so no objects are allocated per label per frame;
 	/// colour and alignment are overwritten on every call.
 	/// </summary>
-	public override void drawText(float x,float y, float w, float h, string t, Color c, TextAnchor a)
+	public virtual void drawText(float x,float y, float w, float h, string t, Color c, TextAnchor a)
 	{
 		r.xMin = x;
 		r.yMin = y;

@@ -113,7 +113,7 @@ public class MatchOptions : DefaultGUI
     /// Writes the selected indexes, not minutes or a named level, so the order of the option arrays
     /// must match what GlobalData.setDifficult and setDuration expect.
     /// </summary>
-    public override void saveState()
+    public virtual void saveState()
     {
         PlayerPrefs.SetInt("DifficultyLevel", dificultat.selectval);
         PlayerPrefs.SetInt("Duration", duracion.selectval);
