@@ -120,7 +120,7 @@ public class CustomizeTeams : DefaultGUI
 				jumpScene("select_team");
 				GlobalData.state = GameState.TEAM_CUSTOMIZE;
 			} else {
-				InAppPayments.requestPurchase("team_editor");
+				InAppPayments.requestPurchase(InAppPayments.team_editor);
 			}
 		}
 
@@ -138,15 +138,13 @@ public class CustomizeTeams : DefaultGUI
 		// start_upload is the share state: 0 idle, 1 popup asking for names, 2 upload running.
 		// Only OK moves 1 to 2, and only the coroutine moves 2 back to 0.
 		if (start_upload == 1) {
-			float alpha = 0.7f;
 			Color col = GUI.color;
-			col.a = alpha;
+			col.a = 0.7f;
 			GUI.color = col;
 			GUI.DrawTexture(fulls, tex, ScaleMode.StretchToFill);
 			//popup
-			alpha = 1;
 			col = GUI.color;
-			col.a = alpha;
+			col.a = 1;
 			GUI.color = col;
 			popup_bg.alpha = 1;
 			popup_bg.draw();
@@ -173,15 +171,13 @@ public class CustomizeTeams : DefaultGUI
 			if (popup_cancel.button()) start_upload = 0;
 
 		} else if (start_upload == 2) {
-			float alpha = 0.7f;
 			Color col = GUI.color;
-			col.a = alpha;
+			col.a = 0.7f;
 			GUI.color = col;
 			GUI.DrawTexture(fulls, tex, ScaleMode.StretchToFill);
 			//popup
-			alpha = 1;
 			col = GUI.color;
-			col.a = alpha;
+			col.a = 1;
 			GUI.color = col;
 			bg.alpha = 1;
 			bg.draw();

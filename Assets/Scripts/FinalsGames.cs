@@ -34,7 +34,6 @@ public class FinalsGames : DefaultGUI {
 
 	public override void CustomStart()
 	{
-		int i;
 		GlobalData.is_eurocup = true;
 		currentPartido = null;
 
@@ -62,7 +61,7 @@ public class FinalsGames : DefaultGUI {
 		rq = new Rect(boxq1.rect.xMin + 60*xp, boxq1.rect.yMin + 48*yp, 310 * xp, 40 * yp);
 
 		guiteamsgames = new GUIObject[teams.Length];
-		for (i = 0; i < teams.Length; i++) {
+		for (int i = 0; i < teams.Length; i++) {
 			guiteamsgames[i] = new GUIObject(teams[i].getEscut(), TextAnchor.UpperLeft,0,0,null);
 		}
 
@@ -121,7 +120,7 @@ public class FinalsGames : DefaultGUI {
 		GUI.Label(r2, teams[p.equipo1].name, GlobalData.currenteurocup.equipo != p.equipo1 ? "leftlabelblack" : "leftlabelwhite");
 		
 		r2.xMin = r.xMin + 275*xp;
-		GUI.Label(r2, "" + (p.jugado != 1 ? "-" : ""+p.goles1), GlobalData.currenteurocup.equipo != p.equipo1 ? "leftlabelblack" : "leftlabelwhite");
+		GUI.Label(r2, p.jugado != 1 ? "-" : ""+p.goles1, GlobalData.currenteurocup.equipo != p.equipo1 ? "leftlabelblack" : "leftlabelwhite");
 		
 		
 		r2.xMin = r.xMin + 60*xp;
@@ -135,7 +134,7 @@ public class FinalsGames : DefaultGUI {
 		GUI.Label(r2, teams[p.equipo2].name, GlobalData.currenteurocup.equipo != p.equipo2 ? "leftlabelblack" : "leftlabelwhite");
 		
 		r2.xMin = r.xMin + 275*xp;
-		GUI.Label(r2, "" + (p.jugado != 1 ? "-" : ""+p.goles2), GlobalData.currenteurocup.equipo != p.equipo2 ? "leftlabelblack" : "leftlabelwhite");
+		GUI.Label(r2, p.jugado != 1 ? "-" : ""+p.goles2, GlobalData.currenteurocup.equipo != p.equipo2 ? "leftlabelblack" : "leftlabelwhite");
 		
 	}
 

@@ -22,7 +22,7 @@ public class Interstitial : DefaultGUI
 		title_anim = true;
 		
 		bg = new GUIObject("newGUI/fons_tutorial", TextAnchor.MiddleCenter, 0, 0);
-		logo = new GUIObject("newGUI/logo_striker_soccer", TextAnchor.UpperCenter, 000, -100);
+		logo = new GUIObject("newGUI/logo_striker_soccer", TextAnchor.UpperCenter, 0, -100);
 		bar = new GUIObject("newGUI/fons_menu_bottom", TextAnchor.LowerLeft, -70, 17);
 		rik = new GUIObject("newGUI/richard", TextAnchor.LowerRight, -40, -50);
 
@@ -92,7 +92,7 @@ public class Interstitial : DefaultGUI
 
 		// Skip only works once its fade-in has passed 0.8 alpha; the fade starts after a 4 second
 		// delay, so early taps do nothing.
-		if (bot_skip.button() && !(bot_skip.alpha <= 0.8f))
+		if (bot_skip.button() && bot_skip.alpha > 0.8f)
 		{
 			fireButtonAnim("skip", bot_skip.rect);
 			jumpScene(GlobalData.nextScene);

@@ -83,7 +83,7 @@ public class MatchOptions : DefaultGUI
                 GlobalData.currenteurocup.dificultad = dificultat.selectval;
                 GlobalData.currenteurocup.tiempo_partidos = duracion.selectval;
                 // Index 1 of tipo is "Random", so any other index gives an official competition.
-                GlobalData.setCompetitionRandom(tipo.selectval == 1 ? true : false);
+                GlobalData.setCompetitionRandom(tipo.selectval == 1);
                 GlobalData.state = GameState.GROUPLIST;
             }
         }

@@ -194,7 +194,7 @@ public class MatchPreview : DefaultGUI
                 if (GlobalData.isOUYA)
                 {
                     waiting_purchase = true;
-                    InAppPayments.requestPurchase("5_extra_games");
+                    InAppPayments.requestPurchase(InAppPayments.extra_games);
                 }
                 else
                 {
@@ -224,9 +224,8 @@ public class MatchPreview : DefaultGUI
 			if(GlobalData.isLite || GlobalData.isOUYA){
 				
 				GUI.color = Color.white;
-				var alphadark = .75f;
 				Color t = GUI.color;
-                t.a = alphadark;
+                t.a = .75f;
                 GUI.color = t;
                 GUI.DrawTexture(fullWindowRect, textoverlay);
 		
@@ -259,16 +258,16 @@ public class MatchPreview : DefaultGUI
                 	
 			    // Controller "A" cancels and "O" buys, on either of the two controllers.
 			    if(popup_cancel.button() || CustomInputManager.GetButton("A",0) || CustomInputManager.GetButton("A",1))
-					if(!(Time.time - popup_time <= 1)) // ignore input during the first second after the popup opens
+					if(Time.time - popup_time > 1) // ignore input during the first second after the popup opens
 						popup_enabled = false;
 			
 			    if(popup_buy.button() || CustomInputManager.GetButton("O",0) || CustomInputManager.GetButton("O",1))
-					if(!(Time.time - popup_time <= 1)){
+					if(Time.time - popup_time > 1){
 						popup_enabled = false;
 						waiting_purchase = true;
 						// Sets waiting_purchase before the request so CustomUpdate accepts the
 						// award when it arrives.
-						InAppPayments.requestPurchase("5_extra_games");
+						InAppPayments.requestPurchase(InAppPayments.extra_games);
 					}
 			}
 		}		
@@ -278,9 +277,8 @@ public class MatchPreview : DefaultGUI
 			if(GlobalData.isLite || GlobalData.isOUYA){
 				
 				GUI.color = Color.white;
-				var alphadark2 = .75f;
 				Color t2 = GUI.color;
-                t2.a = alphadark2;
+                t2.a = .75f;
                 GUI.color = t2;
                 GUI.DrawTexture(fullWindowRect, textoverlay);
 		
@@ -290,7 +288,7 @@ public class MatchPreview : DefaultGUI
 			
 				GUI.Label(popup_text,"Great! You can play now!", "centeredlabel");
 			    if(popup_ok.button() || CustomInputManager.GetButton("O",0) || CustomInputManager.GetButton("O",1) || CustomInputManager.GetButton("A",0) || CustomInputManager.GetButton("A",1))
-					if(!(Time.time - popup_time <= 1)) // ignore input during the first second after the popup opens
+					if(Time.time - popup_time > 1) // ignore input during the first second after the popup opens
 						popup_purchase_enabled = false;
 			}
 		}
