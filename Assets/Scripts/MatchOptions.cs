@@ -23,17 +23,17 @@ public class MatchOptions : DefaultGUI
         int duration = PlayerPrefs.GetInt("Duration", 1);
         // Layout offsets in reference units, scaled by yp below the bar top. A new league lifts
         // difficulty and length and adds a third row at 530 for competition type; otherwise
-        // tipodefy stays 0 and tipo is never drawn.
-        float dy = 430, tipoy = 500, tipodefy = 0;
+        // tipoy stays 0 and tipo is never drawn.
+        float dificultaty = 430, duraciony = 500, tipoy = 0;
         if (GlobalData.state == GameState.CREATENEWLEAGUE)
         {
-            dy = 410; tipoy = 470; tipodefy = 530;
+            dificultaty = 410; duraciony = 470; tipoy = 530;
         }
-        dificultat = new GUISelect(new Rect(220 * xp, bar.rect.yMin + dy * yp, 500 * xp, 220 * yp), new string[] { "easy", "medium", "hard" }, difficulty, "Difficulty");
-        duracion = new GUISelect(new Rect(220 * xp, bar.rect.yMin + tipoy * yp, 500 * xp, 220 * yp), new string[] { "3 min", "5 min", "10 min", "15 min" }, duration, "Match length");
+        dificultat = new GUISelect(new Rect(220 * xp, bar.rect.yMin + dificultaty * yp, 500 * xp, 220 * yp), new string[] { "easy", "medium", "hard" }, difficulty, "Difficulty");
+        duracion = new GUISelect(new Rect(220 * xp, bar.rect.yMin + duraciony * yp, 500 * xp, 220 * yp), new string[] { "3 min", "5 min", "10 min", "15 min" }, duration, "Match length");
         // Competition type always starts at index 0 ("Official") and is not read from or written
         // to PlayerPrefs.
-        tipo = new GUISelect(new Rect(220 * xp, bar.rect.yMin + tipodefy * yp, 500 * xp, 220 * yp), new string[] { "Official", "Random" }, 0, "Competition type");
+        tipo = new GUISelect(new Rect(220 * xp, bar.rect.yMin + tipoy * yp, 500 * xp, 220 * yp), new string[] { "Official", "Random" }, 0, "Competition type");
         iTween.ValueTo(gameObject, new Hash { { "from", 0f }, { "to", 1f }, { "onupdate", "startAnimUpdate" }, { "time", 1 }, { "easetype", "easeOutCubic" } });
         back_button = "main_menu";
         // tipo's arrows are registered only when it is drawn, for a new league.

@@ -37,8 +37,8 @@ public class TeamEdit : DefaultGUI {
 	public override void CustomStart(){
 		textgen=textgenobj.GetComponent<TextureGen>();
 		
-		GameObject playeri=GameObject.Find("player 1");
-		mesh=playeri.transform.Find("player_normal_mesh");
+		GameObject player1=GameObject.Find("player 1");
+		mesh=player1.transform.Find("player_normal_mesh");
 		
 		bg=new GUIObject("newGUI/fondo_grupos",TextAnchor.MiddleCenter,0,0,null);
 		
@@ -113,9 +113,9 @@ public class TeamEdit : DefaultGUI {
 				teamedit.col_overlay,
 				teamedit.col_pants,
 				teamedit.col_dorsal);
-			Texture2D text=textgen.saveTexture("escut_"+teamedit.id,true);
-			escudo.tx=text;
-			textgen.setEscut(text);
+			Texture2D escut=textgen.saveTexture("escut_"+teamedit.id,true);
+			escudo.tx=escut;
+			textgen.setEscut(escut);
 			
 			teamedit.edited=true;
 			XMLParser.saveTeams();
